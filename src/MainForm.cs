@@ -189,7 +189,7 @@ namespace RemapKeyboard
             node.Nodes.Add(MakeNode(tr("key_page_dn"), "51 E0"));
             node.Nodes.Add(MakeNode(tr("key_page_up"), "49 E0"));
             node.Nodes.Add(MakeNode(tr("key_power"), "5E E0"));
-            node.Nodes.Add(MakeNode(tr(""), "37 E0"));
+            node.Nodes.Add(MakeNode(tr("key_prt_sc"), "37 E0"));
             node.Nodes.Add(MakeNode(tr("key_right_alt"), "38 E0"));
             node.Nodes.Add(MakeNode(tr("key_right_ctrl"), "1D E0"));
             node.Nodes.Add(MakeNode(tr("key_right_shift"), "36 00"));
@@ -393,7 +393,7 @@ namespace RemapKeyboard
             bool topLevel = false;
             if (nodes == null)
             {
-                nodes = PhysKeysTree.Nodes;
+                nodes = EffKeysTree.Nodes;
                 topLevel = true;
             }
 
