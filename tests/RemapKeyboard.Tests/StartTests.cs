@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using Xunit;
 using static RemapKeyboard.Tests.FormDriver;
 
@@ -13,6 +15,27 @@ namespace RemapKeyboard.Tests
             using (var form = Open())
             {
                 Assert.Equal(new[] { new[] { "Caps Lock", "Left Ctrl" }, new[] { "Scroll Lock", "F13" } }, Rows(form));
+            }
+        }
+
+        [Fact]
+        public void UnderGermanCultureFormShowsGermanTexts()
+        {
+            SetScancodeMap(Map(0x1D, 0x3A));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var form = Open())
+                {
+                    Assert.Equal("Tastenzuordnungen speichern", Button(form, "SaveList").Text);
+                    Assert.NotNull(Node(form, "PhysKeysTree", "Sondertasten", null));
+                    Assert.Equal(new[] { new[] { "Feststelltaste", "Strg links" } }, Rows(form));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }
