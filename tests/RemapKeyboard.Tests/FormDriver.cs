@@ -77,6 +77,18 @@ namespace RemapKeyboard.Tests
             return key == null ? parent : parent.Nodes.Cast<TreeNode>().Single(n => n.Text == key);
         }
 
+        public static void Choose(Form form, string tree, string category, string key)
+        {
+            Find<TreeView>(form, tree).SelectedNode = Node(form, tree, category, key);
+        }
+
+        public static void SelectRow(Form form, int index)
+        {
+            var item = Find<ListView>(form, "MappingList").Items[index];
+            item.Focused = true;
+            item.Selected = true;
+        }
+
         // Runs the action and answers every message box it opens; returns their captions.
         public static List<string> Answering(DialogResult answer, Action action)
         {
