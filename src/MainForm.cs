@@ -452,7 +452,10 @@ namespace RemapKeyboard
             object scancodeMap = null;
             try
             {
-                scancodeMap = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout").GetValue("Scancode Map");
+                using (var key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout"))
+                {
+                    scancodeMap = key.GetValue("Scancode Map");
+                }
             }
             catch (System.Security.SecurityException)
             {
@@ -584,7 +587,10 @@ namespace RemapKeyboard
 
                 try
                 {
-                    Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout", true).SetValue("Scancode Map", data, RegistryValueKind.Binary);
+                    using (var key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout", true))
+                    {
+                        key.SetValue("Scancode Map", data, RegistryValueKind.Binary);
+                    }
                 }
                 catch (System.Security.SecurityException)
                 {
@@ -596,7 +602,10 @@ namespace RemapKeyboard
             {
                 try
                 {
-                    Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout", true).DeleteValue("Scancode Map", false);
+                    using (var key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Keyboard Layout", true))
+                    {
+                        key.DeleteValue("Scancode Map", false);
+                    }
                 }
                 catch (System.Security.SecurityException)
                 {
