@@ -381,9 +381,9 @@ namespace RemapKeyboard
                 if ((node.Tag is string) && node.Tag.ToString() != "")
                 {
                     String scancode = node.Tag.ToString();
-                    int hb = int.Parse(scancode.Substring(0, 2), NumberStyles.HexNumber);
-                    int lb = int.Parse(scancode.Substring(3, 2), NumberStyles.HexNumber);
-                    node.Tag = (int)(hb + (lb << 8));
+                    int lb = int.Parse(scancode.Substring(0, 2), NumberStyles.HexNumber);
+                    int hb = int.Parse(scancode.Substring(3, 2), NumberStyles.HexNumber);
+                    node.Tag = lb + (hb << 8);
                 }
             }
         } // ConvertKeysTree
