@@ -678,18 +678,18 @@ namespace RemapKeyboard
         {
             if (modified)
             {
-                var res = MessageBox.Show(
+                var answer = MessageBox.Show(
                     "Do you wish to save your changes?",
                     "Save changes",
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question
                 );
-                if (res == DialogResult.Cancel)
+                if (answer == DialogResult.Cancel)
                 {
                     e.Cancel = true;
                     return;
                 }
-                if (res == DialogResult.Yes)
+                if (answer == DialogResult.Yes)
                 {
                     SaveList_Click(null, null);
                 }
