@@ -7,7 +7,6 @@ using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using RemapKeyboard;
 using Unclassified;
 
 namespace RemapKeyboard
